@@ -217,6 +217,7 @@ public class CarMain1 : MonoBehaviour
         this.customConfiguration();
         m_currentCar = this.startupCar;
         this.loadResources();
+        m_CarTelemetry = (GetComponent(typeof(CarTelemetry)) as CarTelemetry);
         this.SelectCar(this.Cars[m_currentCar]);
     }
     
@@ -780,6 +781,7 @@ public class CarMain1 : MonoBehaviour
                 if (GUI.Button(new Rect(SW * 0.2f,SH * 0.45f,SW * 0.13f,SH * 0.08f),string.Empty,guiSkin.customStyles[3])) {
                     this.levelClearAd = true;
                     loading_bool = true;
+                    Time.timeScale = ((float)1);
                     if (Application.loadedLevel == 1) {
                         PlayerPrefs.SetString("level2_unlock_bool","true");
                         Application.LoadLevel(2);
@@ -820,6 +822,7 @@ public class CarMain1 : MonoBehaviour
                 if (GUI.Button(new Rect(SW * 0.45f,SH * 0.45f,SW * 0.18f,SH * 0.08f),string.Empty,guiSkin.customStyles[5])) {
                     this.levelClearAd = true;
                     loading_bool = true;
+                    Time.timeScale = ((float)1);
                     Application.LoadLevel(Application.loadedLevel);
                 }
             }
@@ -850,7 +853,7 @@ public class CarMain1 : MonoBehaviour
                     this.lockControls = false;
                     this.isPause = false;
                     AudioListener.volume = ((float)1);
-                    Application.LoadLevel(1);
+                    Application.LoadLevel(0);
                 }
             }
             else {
@@ -869,7 +872,7 @@ public class CarMain1 : MonoBehaviour
                     this.lockControls = false;
                     this.isPause = false;
                     AudioListener.volume = ((float)1);
-                    Application.LoadLevel(1);
+                    Application.LoadLevel(0);
                 }
             }
         }
