@@ -72,6 +72,7 @@ namespace UnityEngine
                     Call(script, method, argument);
         }
 
+        /// <summary>Each active script gets Start once before anything else; then the method, if one is named.</summary>
         static void Each(string method)
         {
             foreach (MonoBehaviour script in objects.SelectMany(o => o.GetComponents(typeof(MonoBehaviour))).ToList())
