@@ -93,10 +93,17 @@ public static class Host
                 case "show":
                     foreach (Drawing d in GUI.drawn)
                         Console.WriteLine(d.kind + " " + d.name + " " + Fractions(d.rect));
-                    Console.WriteLine("scene " + Application.loadedLevel + ", time scale " + Time.timeScale);
+                    Console.WriteLine("scene " + Application.loadedLevel + ", time scale " + Time.timeScale + ", volume " + AudioListener.volume);
                     break;
                 case "inspect":
                     Inspect(Find(w[1]));
+                    break;
+                case "set":
+                    GameObject owner = Find(w[1]);
+                    string[] part = w[2].Split('.');
+                    Component component = owner.GetComponents(typeof(Component)).FirstOrDefault(c => c.GetType().Name == part[0]) ?? throw new ArgumentException(w[1] + " has no " + part[0]);
+                    FieldInfo setting = component.GetType().GetField(part[1], BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static) ?? throw new ArgumentException(part[0] + " has no field " + part[1]);
+                    setting.SetValue(component, Convert.ChangeType(w[3], setting.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                     break;
                 case "prefs":
                     foreach (var entry in PlayerPrefs.entries)
@@ -111,7 +118,7 @@ public static class Host
         {
             Console.WriteLine(e.Message);
         }
-        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is InvalidCastException)
         {
             Console.WriteLine("cannot read: " + line);
         }
