@@ -13,6 +13,8 @@ using Object = UnityEngine.Object;
 public static class Host
 {
     const float FrameTime = 0.02f;
+    /// <summary>The fields that inspect lists and set writes.</summary>
+    const BindingFlags PublicFields = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
 
     public static void Main()
     {
@@ -102,7 +104,7 @@ public static class Host
                     GameObject owner = Find(w[1]);
                     string[] part = w[2].Split('.');
                     Component component = owner.GetComponents(typeof(Component)).FirstOrDefault(c => c.GetType().Name == part[0]) ?? throw new ArgumentException(w[1] + " has no " + part[0]);
-                    FieldInfo setting = component.GetType().GetField(part[1], BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static) ?? throw new ArgumentException(part[0] + " has no field " + part[1]);
+                    FieldInfo setting = component.GetType().GetField(part[1], PublicFields) ?? throw new ArgumentException(part[0] + " has no field " + part[1]);
                     setting.SetValue(component, Convert.ChangeType(w[3], setting.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                     break;
                 case "prefs":
@@ -149,7 +151,7 @@ public static class Host
     {
         Console.WriteLine(o.name + ": active " + o.activeSelf + ", position " + o.transform.position);
         foreach (Component c in o.GetComponents(typeof(Component)))
-            foreach (FieldInfo field in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static))
+            foreach (FieldInfo field in c.GetType().GetFields(PublicFields))
                 if (field.DeclaringType != typeof(Component) && field.DeclaringType != typeof(Behaviour))
                     Console.WriteLine("  " + c.GetType().Name + "." + field.Name + " = " + Describe(field.GetValue(c)));
     }
