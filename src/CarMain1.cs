@@ -102,16 +102,10 @@ public class CarMain1 : MonoBehaviour
     private bool levelClearAd = true;
     public AudioClip music;
     
-    /// <summary>
-    /// SW and SH are read once at construction. Rects built from them do not follow later
-    /// resolution or orientation changes, while rects using Screen directly do.
-    /// </summary>
     public CarMain1()
     {
         slowTime = 0.25f;
         guiEnabled = true;
-        SW = Screen.width;
-        SH = Screen.height;
     }
     
     public virtual void customConfiguration()
@@ -127,6 +121,11 @@ public class CarMain1 : MonoBehaviour
     
     public virtual void Start()
     {
+        // SW and SH are read once here, as the engine gives a constructor no screen. Rects built
+        // from them do not follow later resolution or orientation changes, while rects using
+        // Screen directly do.
+        SW = Screen.width;
+        SH = Screen.height;
         majic.SetActive(false);
         // The ad latches and the Pause/GameOver/LevelClear prefs are reset together. Each screen
         // then raises its pref once per showing.
@@ -261,13 +260,7 @@ public class CarMain1 : MonoBehaviour
             AudioListener.volume = ((float)1);
         }
         this.Carlaps = LapCounter.CarLaps;
-        if (GUI.Button(new Rect(SW * 0.4f,SH * 0.3f,SW * 0.15f,SH * 0.07f),string.Empty,guiSkin.customStyles[7])) {
-            this.isPause = true;
-            Time.timeScale = ((float)0);
-        }
-        else {
-            SendInput(m_Car);
-        }
+        SendInput(m_Car);
         bool bKey = (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift));
         if (Input.GetKeyDown(KeyCode.E) && ((bool)((UnityEngine.Object)this.Payload))) {
             ((Component)this.Payload).rigidbody.AddForce(new Vector3(((float)0),((float)6),((float)0)),ForceMode.VelocityChange);
@@ -566,6 +559,11 @@ public class CarMain1 : MonoBehaviour
     
     public virtual void OnGUI()
     {
+        // A hidden pause button. It is drawn here, as the engine refuses GUI calls in Update.
+        if (GUI.Button(new Rect(SW * 0.4f,SH * 0.3f,SW * 0.15f,SH * 0.07f),string.Empty,guiSkin.customStyles[7])) {
+            this.isPause = true;
+            Time.timeScale = ((float)0);
+        }
         // The three side buttons are drawn only while no options, pause, crash, time-out or win
         // screen is up. Their clicks do nothing here.
         if (PlayerPrefs.GetString("showoption") != "true") {

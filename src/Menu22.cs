@@ -86,12 +86,13 @@ public class Menu22 : MonoBehaviour
 
     public GUISkin mySkin;
     /// <summary>
-    /// SW and SH are read once, when the component is created, so rects built from them keep that
-    /// size. The few rects that use Screen.width directly follow later size changes.
+    /// SW and SH are read once, in Start, as the engine gives field initializers no screen, so
+    /// rects built from them keep that size. The few rects that use Screen.width directly follow
+    /// later size changes.
     /// </summary>
-    float SW = Screen.width;
-   float SH = Screen.height;
-    Rect rectTryMe = new Rect(0, Screen.height - Screen.height * 0.256f, Screen.height * 0.256f, Screen.height * 0.256f);
+    float SW;
+   float SH;
+    Rect rectTryMe;
     bool istexTryMe = true;
 
 
@@ -112,6 +113,9 @@ public class Menu22 : MonoBehaviour
 
 	public void Start()
 	{
+        SW = Screen.width;
+        SH = Screen.height;
+        rectTryMe = new Rect(0, Screen.height - Screen.height * 0.256f, Screen.height * 0.256f, Screen.height * 0.256f);
 
         // Any stored value other than False, or no value at all, is rewritten as True. Both
         // settings therefore default to on, and later checks only ever see the two strings.

@@ -59,7 +59,9 @@ namespace UnityEngine
                 routines.Remove(p);
                 Step(p.script, p.routine);
             }
+            GUI.inOnGUI = true;
             Each("OnGUI");
+            GUI.inOnGUI = false;
             if (pendingLevel >= 0)
                 LoadScene(pendingLevel);
         }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's immediate-mode GUI (GUI, GUISkin, GUIStyle, GUITexture,
 // GUIText, Rect, Color). Nothing is rendered: each call of the frame is recorded in GUI.drawn
 // for the host to print. The frame's click presses the first button that holds it, which uses
-// the click up, as the engine's event is used.
+// the click up, as the engine's event is used. Outside OnGUI, as in the engine, a GUI call throws.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -13,35 +14,27 @@ namespace UnityEngine
         public static GUISkin skin;
         public static Color contentColor;
         public static readonly List<Drawing> drawn = new List<Drawing>();
-        internal static bool clickUsed;
+        internal static bool clickUsed, inOnGUI;
 
         public static bool Button(Rect position, string text, GUIStyle style) => Press(position, text.Length > 0 ? text : style.name);
         public static bool Button(Rect position, Texture image, GUIStyle style) => Press(position, image ? image.name : style.name);
         public static bool Button(Rect position, Texture image) => Press(position, image.name);
 
-        public static void Label(Rect position, string text, GUIStyle style)
-        {
-            drawn.Add(new Drawing("Label", text, position));
-        }
+        public static void Label(Rect position, string text, GUIStyle style) => Draw("Label", text, position);
+        public static void Box(Rect position, string text) => Draw("Box", text, position);
+        public static void Box(Rect position, Texture image) => Draw("Box", image.name, position);
+        public static void DrawTexture(Rect position, Texture image) => Draw("Texture", image.name, position);
 
-        public static void Box(Rect position, string text)
+        static void Draw(string kind, string name, Rect position)
         {
-            drawn.Add(new Drawing("Box", text, position));
-        }
-
-        public static void Box(Rect position, Texture image)
-        {
-            drawn.Add(new Drawing("Box", image.name, position));
-        }
-
-        public static void DrawTexture(Rect position, Texture image)
-        {
-            drawn.Add(new Drawing("Texture", image.name, position));
+            if (!inOnGUI)
+                throw new ArgumentException("You can only call GUI functions from inside OnGUI.");
+            drawn.Add(new Drawing(kind, name, position));
         }
 
         static bool Press(Rect position, string name)
         {
-            drawn.Add(new Drawing("Button", name, position));
+            Draw("Button", name, position);
             if (clickUsed || !(Input.click is Vector2 click) || !position.Contains(click))
                 return false;
             clickUsed = true;

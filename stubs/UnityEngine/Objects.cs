@@ -22,6 +22,7 @@ namespace UnityEngine
         public string tag = "Untagged";
         public bool activeSelf = true;
         public readonly Transform transform;
+        internal static bool constructing;
         readonly List<Component> components = new List<Component>();
 
         /// <summary>The object belongs to the scene being built or played.</summary>
@@ -42,7 +43,9 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
+            constructing = true;
             Component c = (Component)Activator.CreateInstance(type);
+            constructing = false;
             c.gameObject = this;
             components.Add(c);
             return c;

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's platform services (Screen, Input, Time, PlayerPrefs,
 // Application, Debug, Handheld) and its maths (Vector2, Vector3, Mathf). The host sets the
-// screen and each frame's input; PlayerPrefs is an in-memory store; what the device would show
-// or do (logs, URLs, quitting) is written to standard output.
+// screen, which reads 0 in a component's constructor or field initializer, and each frame's
+// input; PlayerPrefs is an in-memory store; what the device would show or do (logs, URLs,
+// quitting) is written to standard output.
 using System;
 using System.Collections.Generic;
 
@@ -9,7 +10,10 @@ namespace UnityEngine
 {
     public static class Screen
     {
-        public static int width, height;
+        static int screenWidth, screenHeight;
+
+        public static int width { get => GameObject.constructing ? 0 : screenWidth; set => screenWidth = value; }
+        public static int height { get => GameObject.constructing ? 0 : screenHeight; set => screenHeight = value; }
     }
 
     public enum KeyCode
