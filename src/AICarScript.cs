@@ -70,10 +70,10 @@ public class AICarScript : MonoBehaviour {
 		// engine sound
 		
 		int gear = 0;
-		// gearRatio must be non-empty and ascending, and currentSpeed must stay below its last
-		// entry, or gearRatio[gear] reads past the end. With {40, 80, 120} and speed 60, gear is 1
-		// and pitch is (60 - 40) / (80 - 40) + 1 = 1.5. Within a gear, pitch runs from 1 to 2.
-		for (; gear <gearRatio.Length; gear++)
+		// gearRatio must be non-empty and ascending. With {40, 80, 120} and speed 60, gear is 1
+		// and pitch is (60 - 40) / (80 - 40) + 1 = 1.5. Within a gear, pitch runs from 1 to 2; the
+		// last gear takes every speed above it, so there the pitch goes on rising past 2.
+		for (; gear <gearRatio.Length - 1; gear++)
 		{
 			
 			if (gearRatio[gear] > currentSpeed)

@@ -31,6 +31,9 @@ public class TrackTests
         Assert.Equal(1.25f, engine.pitch, 4);
         Game.Do("rpm AI1 166.67", "wait 0.04");
         Assert.Equal(1.75f, engine.pitch, 4);
+        // Past the last entry the top gear's pitch goes on rising.
+        Game.Do("rpm AI1 1222.2", "wait 0.04");
+        Assert.Equal(2.5f, engine.pitch, 4);
     }
 
     [Fact]
