@@ -227,9 +227,9 @@ public class CarMain1 : MonoBehaviour
     
     public virtual void Update()
     {
-        if (!this.isPause) {
+        if (!this.isPause && !main_bool) {
             // Steering buttons are hidden in tilt mode and shown otherwise. This is refreshed
-            // every frame unless paused, so the pause screens keep their own visibility.
+            // every frame unless paused or on a result screen, so those keep their own visibility.
             if (PlayerPrefs.GetString("tilt") == "true") {
                 right.SetActive(false);
                 left.SetActive(false);
@@ -676,6 +676,7 @@ public class CarMain1 : MonoBehaviour
                     Time.timeScale = ((float)0);
                     if (GUI.Button(new Rect(SW * 0.3f,SH * 0.5f,SW * 0.17f,SH * 0.08f),string.Empty,guiSkin.customStyles[4])) {
                         this.gameOverAd = true;
+                        Time.timeScale = ((float)1);
                         Application.LoadLevel(0);
                     }
                     if (GUI.Button(new Rect(SW * 0.54f,SH * 0.5f,SW * 0.17f,SH * 0.08f),string.Empty,guiSkin.customStyles[5])) {
@@ -710,6 +711,7 @@ public class CarMain1 : MonoBehaviour
                     Time.timeScale = ((float)0);
                     if (GUI.Button(new Rect(SW * 0.3f,SH * 0.5f,SW * 0.17f,SH * 0.08f),string.Empty,guiSkin.customStyles[4])) {
                         this.gameOverAd = true;
+                        Time.timeScale = ((float)1);
                         Application.LoadLevel(0);
                     }
                     if (GUI.Button(new Rect(SW * 0.54f,SH * 0.5f,SW * 0.17f,SH * 0.08f),string.Empty,guiSkin.customStyles[5])) {
@@ -771,6 +773,7 @@ public class CarMain1 : MonoBehaviour
                 }
                 if (GUI.Button(new Rect(SW * 0.7f,SH * 0.45f,SW * 0.18f,SH * 0.08f),string.Empty,guiSkin.customStyles[4])) {
                     this.levelClearAd = true;
+                    Time.timeScale = ((float)1);
                     Application.LoadLevel(0);
                     // loading_bool hides the result screen and shows the loading image until the
                     // new scene replaces this object.

@@ -63,6 +63,7 @@ public class LevelTests
         Assert.Equal(1, Time.timeScale);
         Game.Do("wait 12.5", "click 0.35 0.54");
         Assert.Equal(0, Application.loadedLevel);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -225,6 +226,7 @@ public class LevelTests
         ClearLevelOne();
         Game.Do("click 0.75 0.49");
         Assert.Equal(0, Application.loadedLevel);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -242,6 +244,7 @@ public class LevelTests
         Assert.Equal("false", Game.Pref("crashed"));
         Game.Do("hit " + Car + " metal", "click 0.35 0.54");
         Assert.Equal(0, Application.loadedLevel);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
