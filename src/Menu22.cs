@@ -196,6 +196,9 @@ public class Menu22 : MonoBehaviour
 		   if (Input.GetKeyDown (KeyCode.Escape)) {
 				print ("escapeeeeeeeeeeeeeeeeeeeeeeeeeee");
 				isQuit = !isQuit;
+				// Closing the dialog by the key resumes time, as its No button does.
+				if (!isQuit)
+					Time.timeScale = 1;
 			}
 
 
@@ -243,10 +246,10 @@ public IEnumerator Load(){
 
 
 
-        if (level_bool == true && loading_bool==false)
+        // The quit dialog hides the level panel, as it does the title screen.
+        if (level_bool == true && loading_bool==false && !isQuit)
         {
-            // Reset on every pass while level select is shown, undoing the pause set by the
-            // settings panel.
+            // Reset on every pass while level select is shown.
             Time.timeScale = 1;
             GUI.DrawTexture(new Rect(Screen.width * 0.05f, Screen.height * 0.05f, Screen.width * 0.9f, Screen.height * 0.7f), level_bg);
 
@@ -620,6 +623,7 @@ if (!isQuit)
 
                     SettingBool = false;
                     Buttons_False = true;
+                    Time.timeScale = 1;
                     print("Press ho raha haiiiiiiiiiiii");
                     if (PlayerPrefs.GetString("SoundOn") == "True")
                     {

@@ -116,6 +116,13 @@ public class MenuTests
 
         Game.Do("key Escape", "click 0.35 0.5");
         Assert.True(Engine.quitRequested);
+
+        // Over level select the dialog hides the levels, so its Yes is not taken by level 7.
+        Game.Start(0);
+        Game.Do("click 0.12 0.9", "key Escape");
+        Assert.False(Game.Drawn("level_bg"));
+        Game.Do("click 0.35 0.5");
+        Assert.True(Engine.quitRequested);
     }
 
     [Fact]
