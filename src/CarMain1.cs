@@ -242,7 +242,7 @@ public class CarMain1 : MonoBehaviour
         // Invoke is called every frame, so timeractive always runs about three seconds after the
         // calls begin. That gives the countdown a three-second delay at level start. Invoke
         // follows scaled time, so the delay also stretches while timeScale is 0.
-        Invoke("timeractive",((float)3));
+        Invoke("timeractive",3);
         if (timeactive_bol) {
             // While timeScale is 0 (pause, crash, time-out, options), deltaTime is 0, so the
             // countdown freezes without a separate check.
@@ -250,20 +250,20 @@ public class CarMain1 : MonoBehaviour
             // The cast truncates toward zero, so the shown value lags the float by up to a second.
             // For example, time 9.7 shows 9 and time 0.9 shows 0. The time-out screen in OnGUI
             // fires on seconds == 0, so it appears once time drops below 1, not at exactly 0.
-            seconds = (int)(time / 1);
+            seconds = (int)time;
         }
         // Music is muted only by the exact string "False". A missing key leaves the volume at 1.
         if (PlayerPrefs.GetString("MusicOn") == "False") {
-            AudioListener.volume = ((float)0);
+            AudioListener.volume = 0;
         }
         else {
-            AudioListener.volume = ((float)1);
+            AudioListener.volume = 1;
         }
         this.Carlaps = LapCounter.CarLaps;
         SendInput(m_Car);
         bool bKey = (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift));
-        if (Input.GetKeyDown(KeyCode.E) && ((bool)((UnityEngine.Object)this.Payload))) {
-            ((Component)this.Payload).rigidbody.AddForce(new Vector3(((float)0),((float)6),((float)0)),ForceMode.VelocityChange);
+        if (Input.GetKeyDown(KeyCode.E) && this.Payload) {
+            this.Payload.rigidbody.AddForce(new Vector3(0,6,0),ForceMode.VelocityChange);
         }
         // Plain R reloads scene 1. Shift+R is handled further down and only bounces the car
         // through CarDamage.
@@ -279,20 +279,18 @@ public class CarMain1 : MonoBehaviour
         // This rights the car. It stops all motion, clears pitch and roll but keeps heading, then
         // lifts the car 1.6 units so it doesn't respawn inside the ground.
         if (Input.GetKeyDown(KeyCode.Return)) {
-            ((Component)m_Car).rigidbody.velocity = Vector3.zero;
-            ((Component)m_Car).rigidbody.angularVelocity = Vector3.zero;
-            Vector3 angles = ((Component)m_Car).transform.localEulerAngles;
+            m_Car.rigidbody.velocity = Vector3.zero;
+            m_Car.rigidbody.angularVelocity = Vector3.zero;
+            Vector3 angles = m_Car.transform.localEulerAngles;
             angles.x = 0;
-            ((Component)m_Car).transform.localEulerAngles = angles;
-            angles = ((Component)m_Car).transform.localEulerAngles;
             angles.z = 0;
-            ((Component)m_Car).transform.localEulerAngles = angles;
-            ((Component)m_Car).transform.position = ((Component)m_Car).transform.position + new Vector3(((float)0),1.6f,((float)0));
+            m_Car.transform.localEulerAngles = angles;
+            m_Car.transform.position = m_Car.transform.position + new Vector3(0,1.6f,0);
         }
         if (Input.GetKeyDown(KeyCode.R)) {
             if (bKey) {
-                CarDamage cd = (((Component)m_Car).GetComponent(typeof(CarDamage)) as CarDamage);
-                if (((bool)((UnityEngine.Object)cd))) {
+                CarDamage cd = m_Car.GetComponent(typeof(CarDamage)) as CarDamage;
+                if (cd) {
                     cd.DoBounce();
                 }
             }
@@ -344,7 +342,7 @@ public class CarMain1 : MonoBehaviour
         }
         // B toggles telemetry, and Shift+B toggles its curves instead. Both need a telemetry
         // component.
-        if ((bool)((UnityEngine.Object)m_CarTelemetry) && Input.GetKeyDown(KeyCode.B)) {
+        if (m_CarTelemetry && Input.GetKeyDown(KeyCode.B)) {
             if (!bKey) {
                 m_CarTelemetry.Enabled = !m_CarTelemetry.Enabled;
             }
@@ -376,9 +374,9 @@ public class CarMain1 : MonoBehaviour
         DisableCar(Cars[m_currentCar]);
         // Mathf.Sign returns 1 for 0, so an iDir of 0 also steps forward. The wrap below makes the
         // list circular. With 3 cars, index 0 and iDir -1 gives 2.
-        m_currentCar = ((int)(m_currentCar + Mathf.Sign(((float)iDir))));
+        m_currentCar = (int)(m_currentCar + Mathf.Sign(iDir));
         if (m_currentCar < 0) {
-            m_currentCar = (Cars.Length - 1);
+            m_currentCar = Cars.Length - 1;
         }
         else {
             if (m_currentCar >= Cars.Length) {
@@ -394,7 +392,7 @@ public class CarMain1 : MonoBehaviour
     /// </summary>
     public virtual void DisableCar(CarControl Car)
     {
-        CarCameras cc = (((Component)Car).GetComponent(typeof(CarCameras)) as CarCameras);
+        CarCameras cc = Car.GetComponent(typeof(CarCameras)) as CarCameras;
         cc.showFixedCams = false;
         Car.motorInput = 0;
         Car.brakeInput = 1;
@@ -405,27 +403,27 @@ public class CarMain1 : MonoBehaviour
         // This must run before m_CarCameras is replaced. It hands the previous car's look-at point
         // to the camera as the second target while it is still the old car's component. On the
         // first call m_Car is unset, so this is skipped.
-        if ((bool)((UnityEngine.Object)this.m_Car)) {
+        if (this.m_Car) {
             MainCamera.Target2 = m_CarCameras.CameraLookAtPoint;
             m_SecondaryCar = m_Car;
         }
         m_Car = Car;
         // CarSettings and CarCameras are assumed present on every car. The hotkeys and
         // showFixedCams use them without a null check.
-        m_CarSettings = (((Component)m_Car).GetComponent(typeof(CarSettings)) as CarSettings);
-        m_CarCameras = (((Component)m_Car).GetComponent(typeof(CarCameras)) as CarCameras);
-        MainCamera.Target = ((Component)m_Car).transform;
+        m_CarSettings = m_Car.GetComponent(typeof(CarSettings)) as CarSettings;
+        m_CarCameras = m_Car.GetComponent(typeof(CarCameras)) as CarCameras;
+        MainCamera.Target = m_Car.transform;
         m_CarCameras.showFixedCams = true;
-        if ((bool)((UnityEngine.Object)m_CarTelemetry)) {
+        if (m_CarTelemetry) {
             m_CarTelemetry.Target = Car;
         }
     }
     
     public virtual void SendInput(CarControl Car)
     {
-        float vz = Vector3.Dot(((Component)Car).rigidbody.velocity,((Component)Car).transform.forward);
-        float vx = Vector3.Dot(((Component)Car).rigidbody.velocity,((Component)Car).transform.right);
-        float rz = ((Component)Car).rigidbody.angularVelocity.magnitude;
+        float vz = Vector3.Dot(Car.rigidbody.velocity,Car.transform.forward);
+        float vx = Vector3.Dot(Car.rigidbody.velocity,Car.transform.right);
+        float rz = Car.rigidbody.angularVelocity.magnitude;
         // fMag and vx are squared speeds, but they are compared with GEARSPEEDMIN (0.2) like plain
         // speeds. The effective limit is therefore sqrt(0.2), about 0.45 m/s. rz is the unsquared
         // angular speed, so its limit really is 0.2 rad/s.
@@ -451,7 +449,7 @@ public class CarMain1 : MonoBehaviour
             if (m_bBrakeRelease) {
                 if (fMag < GEARSPEEDMIN) {
                     if (reverseValue > 0) {
-                        Car.gearInput = (-1);
+                        Car.gearInput = -1;
                     }
                     if (forwardValue > 0) {
                         Car.gearInput = 1;
@@ -469,7 +467,7 @@ public class CarMain1 : MonoBehaviour
                         }
                         if (vz < 0 && Car.gearInput >= 0) {
                             if (forwardValue > 0 || reverseValue > 0) {
-                                Car.gearInput = (-1);
+                                Car.gearInput = -1;
                             }
                         }
                     }
@@ -503,7 +501,7 @@ public class CarMain1 : MonoBehaviour
                 // At standstill or rolling backwards, the brake control above 0.2 engages reverse
                 // and acts as throttle. Brake output is zeroed so the two don't fight.
                 if (vz <= GEARSPEEDMIN && reverseValue > GEARSPEEDMIN) {
-                    Car.gearInput = (-1);
+                    Car.gearInput = -1;
                     fFwd = reverseValue;
                     fRev = 0;
                 }
@@ -521,7 +519,7 @@ public class CarMain1 : MonoBehaviour
                         }
                         else {
                             if (reverseValue > GEARSPEEDMIN) {
-                                Car.gearInput = (-1);
+                                Car.gearInput = -1;
                             }
                             else {
                                 Car.gearInput = 0;
@@ -562,7 +560,7 @@ public class CarMain1 : MonoBehaviour
         // A hidden pause button. It is drawn here, as the engine refuses GUI calls in Update.
         if (GUI.Button(new Rect(SW * 0.4f,SH * 0.3f,SW * 0.15f,SH * 0.07f),string.Empty,guiSkin.customStyles[7])) {
             this.isPause = true;
-            Time.timeScale = ((float)0);
+            Time.timeScale = 0;
         }
         // The three side buttons are drawn only while no options, pause, crash, time-out or win
         // screen is up. Their clicks do nothing here.
@@ -606,7 +604,7 @@ public class CarMain1 : MonoBehaviour
             left.SetActive(false);
             acel.SetActive(false);
             break1.SetActive(false);
-            Time.timeScale = ((float)0);
+            Time.timeScale = 0;
             GUI.DrawTexture(new Rect(Screen.width * 0.1f,Screen.height * 0.15f,Screen.width * 0.8f,Screen.height * 0.7f),option_tex);
             if (GUI.Button(new Rect(SW * 0.25f,SH * 0.4f,SW * 0.18f,SH * 0.25f),string.Empty,guiSkin.customStyles[8])) {
                 isPause = false;
@@ -617,7 +615,7 @@ public class CarMain1 : MonoBehaviour
                 // The first option picks tilt steering, so the on-screen steering buttons stay
                 // hidden. The second option below picks touch steering and shows them.
                 PlayerPrefs.SetString("tilt","true");
-                Time.timeScale = ((float)1);
+                Time.timeScale = 1;
                 PlayerPrefs.SetString("showoption","false");
             }
             if (GUI.Button(new Rect(SW * 0.6f,SH * 0.4f,SW * 0.18f,SH * 0.25f),string.Empty,guiSkin.customStyles[9])) {
@@ -626,7 +624,7 @@ public class CarMain1 : MonoBehaviour
                 break1.SetActive(true);
                 right.SetActive(true);
                 left.SetActive(true);
-                Time.timeScale = ((float)1);
+                Time.timeScale = 1;
                 PlayerPrefs.SetString("tilt","false");
                 PlayerPrefs.SetString("showoption","false");
             }
@@ -646,7 +644,7 @@ public class CarMain1 : MonoBehaviour
                         left.SetActive(false);
                         break1.SetActive(false);
                         isPause = true;
-                        Time.timeScale = ((float)0);
+                        Time.timeScale = 0;
                     }
                 }
             }
@@ -673,10 +671,10 @@ public class CarMain1 : MonoBehaviour
                     right.SetActive(false);
                     left.SetActive(false);
                     break1.SetActive(false);
-                    Time.timeScale = ((float)0);
+                    Time.timeScale = 0;
                     if (GUI.Button(new Rect(SW * 0.3f,SH * 0.5f,SW * 0.17f,SH * 0.08f),string.Empty,guiSkin.customStyles[4])) {
                         this.gameOverAd = true;
-                        Time.timeScale = ((float)1);
+                        Time.timeScale = 1;
                         Application.LoadLevel(0);
                     }
                     if (GUI.Button(new Rect(SW * 0.54f,SH * 0.5f,SW * 0.17f,SH * 0.08f),string.Empty,guiSkin.customStyles[5])) {
@@ -685,7 +683,7 @@ public class CarMain1 : MonoBehaviour
                         score = 0;
                         // timeScale must be set back to 1 before reloading. Time scale is global
                         // and persists into the new scene.
-                        Time.timeScale = ((float)1);
+                        Time.timeScale = 1;
                         loading_bool = true;
                         Application.LoadLevel(Application.loadedLevel);
                     }
@@ -708,17 +706,17 @@ public class CarMain1 : MonoBehaviour
                     right.SetActive(false);
                     left.SetActive(false);
                     break1.SetActive(false);
-                    Time.timeScale = ((float)0);
+                    Time.timeScale = 0;
                     if (GUI.Button(new Rect(SW * 0.3f,SH * 0.5f,SW * 0.17f,SH * 0.08f),string.Empty,guiSkin.customStyles[4])) {
                         this.gameOverAd = true;
-                        Time.timeScale = ((float)1);
+                        Time.timeScale = 1;
                         Application.LoadLevel(0);
                     }
                     if (GUI.Button(new Rect(SW * 0.54f,SH * 0.5f,SW * 0.17f,SH * 0.08f),string.Empty,guiSkin.customStyles[5])) {
                         this.gameOverAd = true;
                         crashed_bol = false;
                         score = 0;
-                        Time.timeScale = ((float)1);
+                        Time.timeScale = 1;
                         loading_bool = true;
                         Application.LoadLevel(Application.loadedLevel);
                     }
@@ -773,7 +771,7 @@ public class CarMain1 : MonoBehaviour
                 }
                 if (GUI.Button(new Rect(SW * 0.7f,SH * 0.45f,SW * 0.18f,SH * 0.08f),string.Empty,guiSkin.customStyles[4])) {
                     this.levelClearAd = true;
-                    Time.timeScale = ((float)1);
+                    Time.timeScale = 1;
                     Application.LoadLevel(0);
                     // loading_bool hides the result screen and shows the loading image until the
                     // new scene replaces this object.
@@ -782,7 +780,7 @@ public class CarMain1 : MonoBehaviour
                 if (GUI.Button(new Rect(SW * 0.2f,SH * 0.45f,SW * 0.13f,SH * 0.08f),string.Empty,guiSkin.customStyles[3])) {
                     this.levelClearAd = true;
                     loading_bool = true;
-                    Time.timeScale = ((float)1);
+                    Time.timeScale = 1;
                     if (Application.loadedLevel == 1) {
                         PlayerPrefs.SetString("level2_unlock_bool","true");
                         Application.LoadLevel(2);
@@ -823,7 +821,7 @@ public class CarMain1 : MonoBehaviour
                 if (GUI.Button(new Rect(SW * 0.45f,SH * 0.45f,SW * 0.18f,SH * 0.08f),string.Empty,guiSkin.customStyles[5])) {
                     this.levelClearAd = true;
                     loading_bool = true;
-                    Time.timeScale = ((float)1);
+                    Time.timeScale = 1;
                     Application.LoadLevel(Application.loadedLevel);
                 }
             }
@@ -843,36 +841,36 @@ public class CarMain1 : MonoBehaviour
             if (MyPosition.Position == 1) {
                 GUI.Box(new Rect(Screen.width * 0.15f,Screen.height * 0.25f,Screen.width * 0.9f,Screen.height * 0.5f),CarPositionWIN);
                 if (GUI.Button(new Rect(mapRect.width / 1.5f,mapRect.height / 0.85f,mapRect.width / 4,mapRect.height / 3),RestartGame)) {
-                    Time.timeScale = ((float)1);
+                    Time.timeScale = 1;
                     this.isPause = false;
                     this.lockControls = false;
-                    AudioListener.volume = ((float)1);
+                    AudioListener.volume = 1;
                     Application.LoadLevel(Application.loadedLevel);
                 }
                 if (GUI.Button(new Rect(mapRect.width / 0.85f,mapRect.height / 0.85f,mapRect.width / 4,mapRect.height / 3),MainMenu)) {
-                    Time.timeScale = ((float)1);
+                    Time.timeScale = 1;
                     this.lockControls = false;
                     this.isPause = false;
-                    AudioListener.volume = ((float)1);
+                    AudioListener.volume = 1;
                     Application.LoadLevel(0);
                 }
             }
             else {
-                Time.timeScale = ((float)0);
+                Time.timeScale = 0;
                 print("LOSE condition");
                 GUI.Box(new Rect(Screen.width * 0.15f,Screen.height * 0.25f,Screen.width * 0.9f,Screen.height * 0.5f),CarPositionLOSE);
                 if (GUI.Button(new Rect(mapRect.width / 1.5f,mapRect.height / 0.85f,mapRect.width / 4,mapRect.height / 3),RestartGame)) {
-                    Time.timeScale = ((float)1);
+                    Time.timeScale = 1;
                     this.isPause = false;
                     this.lockControls = false;
-                    AudioListener.volume = ((float)1);
+                    AudioListener.volume = 1;
                     Application.LoadLevel(Application.loadedLevel);
                 }
                 if (GUI.Button(new Rect(mapRect.width / 0.85f,mapRect.height / 0.85f,mapRect.width / 4,mapRect.height / 3),MainMenu)) {
-                    Time.timeScale = ((float)1);
+                    Time.timeScale = 1;
                     this.lockControls = false;
                     this.isPause = false;
-                    AudioListener.volume = ((float)1);
+                    AudioListener.volume = 1;
                     Application.LoadLevel(0);
                 }
             }
@@ -894,7 +892,7 @@ public class CarMain1 : MonoBehaviour
                 for (int i = 0; i < fingerDownCount; i++) {
                     Touch tfingerDown = Input.GetTouch(i);
                     if (btnLeft.HitTest(tfingerDown.position)) {
-                        steerValue = (-1);
+                        steerValue = -1;
                     }
                     else {
                         if (btnRight.HitTest(tfingerDown.position)) {
@@ -922,7 +920,7 @@ public class CarMain1 : MonoBehaviour
                 // Tilt steering scales the sideways accelerometer reading by 3 and is not clamped
                 // here. For example, a 0.2 tilt gives 0.6, and 0.5 gives 1.5. In tilt mode only
                 // the pedal buttons are hit-tested.
-                steerValue = ((float)(Input.acceleration.x * 3));
+                steerValue = Input.acceleration.x * 3;
                 int fingerDownCount3 = Input.touchCount;
                 for (int k = 0; k < fingerDownCount3; k++) {
                     Touch tfingerDown3 = Input.GetTouch(k);
@@ -944,7 +942,7 @@ public class CarMain1 : MonoBehaviour
         if (this.isPause) {
             if (!main_bool) {
                 if (PlayerPrefs.GetString("showoption") != "true") {
-                    Time.timeScale = ((float)0);
+                    Time.timeScale = 0;
                     if (this.pauseAd) {
                         PlayerPrefs.SetInt("Pause",1);
                         this.pauseAd = false;
@@ -956,10 +954,10 @@ public class CarMain1 : MonoBehaviour
                         right.SetActive(true);
                         left.SetActive(true);
                         break1.SetActive(true);
-                        Time.timeScale = ((float)1);
+                        Time.timeScale = 1;
                         this.isPause = false;
                         this.lockControls = false;
-                        AudioListener.volume = ((float)1);
+                        AudioListener.volume = 1;
                         // Resume restarts the audio on these objects by name. Both must exist in
                         // the scene under exactly these names.
                         GameObject.Find("Main Camera").audio.Play();
@@ -967,19 +965,19 @@ public class CarMain1 : MonoBehaviour
                     }
                     if (GUI.Button(new Rect(SW * 0.45f,SH * 0.45f,SW * 0.17f,SH * 0.08f),string.Empty,guiSkin.customStyles[5])) {
                         this.pauseAd = true;
-                        Time.timeScale = ((float)1);
+                        Time.timeScale = 1;
                         this.isPause = false;
                         this.lockControls = false;
-                        AudioListener.volume = ((float)1);
+                        AudioListener.volume = 1;
                         loading_bool = true;
                         Application.LoadLevel(Application.loadedLevel);
                     }
                     // Main Menu leaves pauseAd false, but the next scene's Start resets it.
                     if (GUI.Button(new Rect(SW * 0.7f,SH * 0.45f,SW * 0.17f,SH * 0.08f),string.Empty,guiSkin.customStyles[4])) {
-                        Time.timeScale = ((float)1);
+                        Time.timeScale = 1;
                         this.lockControls = false;
                         this.isPause = false;
-                        AudioListener.volume = ((float)1);
+                        AudioListener.volume = 1;
                         loading_bool = true;
                         Application.LoadLevel(0);
                     }
