@@ -261,13 +261,13 @@ public class CarMain1 : MonoBehaviour
         }
         this.Carlaps = LapCounter.CarLaps;
         SendInput(m_Car);
-        bool bKey = (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift));
+        bool bShift = Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift);
         if (Input.GetKeyDown(KeyCode.E) && this.Payload) {
             this.Payload.rigidbody.AddForce(new Vector3(0,6,0),ForceMode.VelocityChange);
         }
         // Plain R reloads scene 1. Shift+R is handled further down and only bounces the car
         // through CarDamage.
-        if (Input.GetKeyDown(KeyCode.R) && !bKey) {
+        if (Input.GetKeyDown(KeyCode.R) && !bShift) {
             Application.LoadLevel(1);
         }
         if (Input.GetKeyDown(KeyCode.PageUp)) {
@@ -288,7 +288,7 @@ public class CarMain1 : MonoBehaviour
             m_Car.transform.position = m_Car.transform.position + new Vector3(0,1.6f,0);
         }
         if (Input.GetKeyDown(KeyCode.R)) {
-            if (bKey) {
+            if (bShift) {
                 CarDamage cd = m_Car.GetComponent(typeof(CarDamage)) as CarDamage;
                 if (cd) {
                     cd.DoBounce();
@@ -343,7 +343,7 @@ public class CarMain1 : MonoBehaviour
         // B toggles telemetry, and Shift+B toggles its curves instead. Both need a telemetry
         // component.
         if (m_CarTelemetry && Input.GetKeyDown(KeyCode.B)) {
-            if (!bKey) {
+            if (!bShift) {
                 m_CarTelemetry.Enabled = !m_CarTelemetry.Enabled;
             }
             else {
@@ -921,15 +921,15 @@ public class CarMain1 : MonoBehaviour
                 // here. For example, a 0.2 tilt gives 0.6, and 0.5 gives 1.5. In tilt mode only
                 // the pedal buttons are hit-tested.
                 steerValue = Input.acceleration.x * 3;
-                int fingerDownCount3 = Input.touchCount;
-                for (int k = 0; k < fingerDownCount3; k++) {
-                    Touch tfingerDown3 = Input.GetTouch(k);
-                    if (brakeTexture.HitTest(tfingerDown3.position)) {
+                int fingerDownCount = Input.touchCount;
+                for (int i = 0; i < fingerDownCount; i++) {
+                    Touch tfingerDown = Input.GetTouch(i);
+                    if (brakeTexture.HitTest(tfingerDown.position)) {
                         forwardValue = 0;
                         reverseValue = 1;
                     }
                     else {
-                        if (accelerateTexture.HitTest(tfingerDown3.position)) {
+                        if (accelerateTexture.HitTest(tfingerDown.position)) {
                             forwardValue = 1;
                             reverseValue = 0;
                         }
