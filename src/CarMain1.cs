@@ -9,9 +9,9 @@ public class CarMain1 : MonoBehaviour
     public CameraControl MainCamera;
     public bool reverseRequiresStop;
     public Rigidbody Payload;
-    public float slowTime;
+    public float slowTime = 0.25f;
     public bool showHelp;
-    public bool guiEnabled;
+    public bool guiEnabled = true;
     public GUITexture speedBOX;
     public GUIStyle BigTextStyle;
     public GUIStyle TextStyle;
@@ -101,12 +101,6 @@ public class CarMain1 : MonoBehaviour
     private bool timeout_bool;
     private bool levelClearAd = true;
     public AudioClip music;
-    
-    public CarMain1()
-    {
-        slowTime = 0.25f;
-        guiEnabled = true;
-    }
     
     public virtual void customConfiguration()
     {
