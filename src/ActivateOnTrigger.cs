@@ -1,18 +1,10 @@
-using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript;
-using UnityScript.Lang;
+using UnityEngine;
 
 
 [System.Serializable]
-public class ActivateOnTrigger : UnityEngine.MonoBehaviour
+public class ActivateOnTrigger : MonoBehaviour
 {
-    public UnityEngine.GameObject @object;
-    
-    public ActivateOnTrigger()
-    {
-    }
+    public GameObject @object;
     
     public virtual void Start()
     {
@@ -22,15 +14,11 @@ public class ActivateOnTrigger : UnityEngine.MonoBehaviour
     {
     }
     
-    public virtual void OnTriggerEnter(UnityEngine.Collider colision)
+    public virtual void OnTriggerEnter(Collider colision)
     {
         // Runs on any collider entering, with no filter; a null object throws. Activation is never
         // undone here.
         this.@object.SetActive(true);
-    }
-    
-    public virtual void Main()
-    {
     }
     
 }

@@ -1,17 +1,9 @@
-using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript;
-using UnityScript.Lang;
+using UnityEngine;
 
 
 [System.Serializable]
-public class MoveRight : UnityEngine.MonoBehaviour
+public class MoveRight : MonoBehaviour
 {
-    public MoveRight()
-    {
-    }
-    
     public virtual void Start()
     {
     }
@@ -19,11 +11,7 @@ public class MoveRight : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
         // Local x moves 10 units per second regardless of frame rate, e.g. 0.02 s frame gives 0.2.
-        this.transform.Translate(UnityEngine.Time.deltaTime * 10, 0, 0);
-    }
-    
-    public virtual void Main()
-    {
+        this.transform.Translate(Time.deltaTime * 10, 0, 0);
     }
     
 }

@@ -1,17 +1,9 @@
-using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript;
-using UnityScript.Lang;
+using UnityEngine;
 
 
 [System.Serializable]
-public class movement : UnityEngine.MonoBehaviour
+public class movement : MonoBehaviour
 {
-    public movement()
-    {
-    }
-    
     public virtual void Start()
     {
     }
@@ -20,11 +12,7 @@ public class movement : UnityEngine.MonoBehaviour
     {
         // Local z decreases one unit per second; frame time scaling keeps speed steady across
         // frame rates.
-        this.transform.Translate(0, 0, -UnityEngine.Time.deltaTime);
-    }
-    
-    public virtual void Main()
-    {
+        this.transform.Translate(0, 0, -Time.deltaTime);
     }
     
 }

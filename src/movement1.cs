@@ -1,17 +1,9 @@
-using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript;
-using UnityScript.Lang;
+using UnityEngine;
 
 
 [System.Serializable]
-public class movement1 : UnityEngine.MonoBehaviour
+public class movement1 : MonoBehaviour
 {
-    public movement1()
-    {
-    }
-    
     public virtual void Start()
     {
     }
@@ -19,11 +11,7 @@ public class movement1 : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
         // Local z decreases five units per second, e.g. a 0.02 s frame moves 0.1.
-        this.transform.Translate(0, 0, -UnityEngine.Time.deltaTime * 5);
-    }
-    
-    public virtual void Main()
-    {
+        this.transform.Translate(0, 0, -Time.deltaTime * 5);
     }
     
 }

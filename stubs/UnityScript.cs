@@ -1,18 +1,6 @@
-// Stand-in for Unity's script runtime (Boo.Lang, UnityScript), which no registry serves: the
-// namespaces the converted scripts import, and UnityScript's Array with the members they call.
+// Stand-in for UnityScript's runtime library (UnityScript.Lang), which no registry serves: its
+// Array, with the members the game's scripts call.
 using System.Collections.Generic;
-
-namespace Boo.Lang
-{
-}
-
-namespace Boo.Lang.Runtime
-{
-}
-
-namespace UnityScript
-{
-}
 
 namespace UnityScript.Lang
 {
