@@ -19,27 +19,27 @@ public class AIBrakeSector : MonoBehaviour {
 
 			// The collider's root must carry an AICarScript. Otherwise the lookup is null and
 			// reading currentSpeed throws.
-			float AIcurrentSpeed=((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).currentSpeed;
+			float AIcurrentSpeed=other.transform.root.GetComponent<AICarScript>().currentSpeed;
 
 		 if(AIcurrentSpeed>=minCarSpeed)
 		 {
 
-			((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).inSector=true;
+			other.transform.root.GetComponent<AICarScript>().inSector=true;
 
-			((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRR.brakeTorque = maxBreakTorque;
-			((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRL.brakeTorque = maxBreakTorque;
+			other.transform.root.GetComponent<AICarScript>().wheelRR.brakeTorque = maxBreakTorque;
+			other.transform.root.GetComponent<AICarScript>().wheelRL.brakeTorque = maxBreakTorque;
 		 
 		 }
 		else{
 
-			((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).inSector=false;
-			((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRR.brakeTorque = 0;
-			((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRL.brakeTorque = 0;
+			other.transform.root.GetComponent<AICarScript>().inSector=false;
+			other.transform.root.GetComponent<AICarScript>().wheelRR.brakeTorque = 0;
+			other.transform.root.GetComponent<AICarScript>().wheelRL.brakeTorque = 0;
 			
 			}
 
 
-			((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).isBreaking=true;
+			other.transform.root.GetComponent<AICarScript>().isBreaking=true;
 			
 		}
 	}
@@ -48,10 +48,10 @@ public class AIBrakeSector : MonoBehaviour {
 	{
 		if(other.tag=="AI")
 		{
-			((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).inSector=false;
-			((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRR.brakeTorque = 0;
-			((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).wheelRL.brakeTorque = 0;
-			((AICarScript)other.transform.root.GetComponent(typeof(AICarScript))).isBreaking=false;
+			other.transform.root.GetComponent<AICarScript>().inSector=false;
+			other.transform.root.GetComponent<AICarScript>().wheelRR.brakeTorque = 0;
+			other.transform.root.GetComponent<AICarScript>().wheelRL.brakeTorque = 0;
+			other.transform.root.GetComponent<AICarScript>().isBreaking=false;
 		}	
 	}
 }

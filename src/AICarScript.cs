@@ -121,11 +121,11 @@ public class AICarScript : MonoBehaviour {
 		//---------------------------------------------------Lap AI------------------------------------------------//
 		if(LapCounter.AI1Laps>0)
 		{
-			((AICarScript)GameObject.Find("AI1").GetComponent(typeof(AICarScript))).wheelFL.steerAngle = 45;
-			((AICarScript)GameObject.Find("AI1").GetComponent(typeof(AICarScript))).wheelFR.steerAngle = 45;
+			GameObject.Find("AI1").GetComponent<AICarScript>().wheelFL.steerAngle = 45;
+			GameObject.Find("AI1").GetComponent<AICarScript>().wheelFR.steerAngle = 45;
 			
-			((AICarScript)GameObject.Find("AI1").GetComponent(typeof(AICarScript))).wheelRL.brakeTorque = 100;
-			((AICarScript)GameObject.Find("AI1").GetComponent(typeof(AICarScript))).wheelRR.brakeTorque = 100;
+			GameObject.Find("AI1").GetComponent<AICarScript>().wheelRL.brakeTorque = 100;
+			GameObject.Find("AI1").GetComponent<AICarScript>().wheelRR.brakeTorque = 100;
 			Debug.Log("AI1 stop");
 		
 		}
@@ -133,11 +133,11 @@ public class AICarScript : MonoBehaviour {
 		// object named AI2 must exist once AI2Laps is above zero.
 		if(LapCounter.AI2Laps>0)
 		{
-			((AICarScript)GameObject.Find("AI2").GetComponent(typeof(AICarScript))).wheelFL.steerAngle = 45;
-			((AICarScript)GameObject.Find("AI2").GetComponent(typeof(AICarScript))).wheelFR.steerAngle = 45;
+			GameObject.Find("AI2").GetComponent<AICarScript>().wheelFL.steerAngle = 45;
+			GameObject.Find("AI2").GetComponent<AICarScript>().wheelFR.steerAngle = 45;
 
-			((AICarScript)GameObject.Find("AI2").GetComponent(typeof(AICarScript))).wheelRL.brakeTorque = 100;
-			((AICarScript)GameObject.Find("AI2").GetComponent(typeof(AICarScript))).wheelRR.brakeTorque = 100;
+			GameObject.Find("AI2").GetComponent<AICarScript>().wheelRL.brakeTorque = 100;
+			GameObject.Find("AI2").GetComponent<AICarScript>().wheelRR.brakeTorque = 100;
 			Debug.Log("AI2 stop");
 		}
 
@@ -151,7 +151,7 @@ public class AICarScript : MonoBehaviour {
 	public void GetSteer () {
 	// transforms the WP' position into local position and calculates steer angle
 	 Transform p = path[currentPathObj] as Transform;
-	 Vector3 fwd = transform.InverseTransformPoint(new Vector3(p.position.x,p.position.y,p.position.z));
+	 Vector3 fwd = transform.InverseTransformPoint(p.position);
 	 // A waypoint dead ahead gives 0 steer. One directly to the side gives the full maxSteer, left
 	 // or right by sign.
 	 float newSteer = maxSteer * (fwd.x / fwd.magnitude);

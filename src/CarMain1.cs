@@ -210,13 +210,13 @@ public class CarMain1 : MonoBehaviour
         this.customConfiguration();
         m_currentCar = this.startupCar;
         this.loadResources();
-        m_CarTelemetry = (GetComponent(typeof(CarTelemetry)) as CarTelemetry);
+        m_CarTelemetry = GetComponent<CarTelemetry>();
         this.SelectCar(this.Cars[m_currentCar]);
     }
     
     public virtual void loadResources()
     {
-        this.levelclear_tex = ((Texture)Resources.Load("level_clear",typeof(Texture)));
+        this.levelclear_tex = (Texture)Resources.Load("level_clear",typeof(Texture));
     }
     
     public virtual void Update()
@@ -283,7 +283,7 @@ public class CarMain1 : MonoBehaviour
         }
         if (Input.GetKeyDown(KeyCode.R)) {
             if (bShift) {
-                CarDamage cd = m_Car.GetComponent(typeof(CarDamage)) as CarDamage;
+                CarDamage cd = m_Car.GetComponent<CarDamage>();
                 if (cd) {
                     cd.DoBounce();
                 }
@@ -386,7 +386,7 @@ public class CarMain1 : MonoBehaviour
     /// </summary>
     public virtual void DisableCar(CarControl Car)
     {
-        CarCameras cc = Car.GetComponent(typeof(CarCameras)) as CarCameras;
+        CarCameras cc = Car.GetComponent<CarCameras>();
         cc.showFixedCams = false;
         Car.motorInput = 0;
         Car.brakeInput = 1;
@@ -404,8 +404,8 @@ public class CarMain1 : MonoBehaviour
         m_Car = Car;
         // CarSettings and CarCameras are assumed present on every car. The hotkeys and
         // showFixedCams use them without a null check.
-        m_CarSettings = m_Car.GetComponent(typeof(CarSettings)) as CarSettings;
-        m_CarCameras = m_Car.GetComponent(typeof(CarCameras)) as CarCameras;
+        m_CarSettings = m_Car.GetComponent<CarSettings>();
+        m_CarCameras = m_Car.GetComponent<CarCameras>();
         MainCamera.Target = m_Car.transform;
         m_CarCameras.showFixedCams = true;
         if (m_CarTelemetry) {

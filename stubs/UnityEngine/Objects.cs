@@ -69,7 +69,6 @@ namespace UnityEngine
         public string tag => gameObject.tag;
         public Rigidbody rigidbody => GetComponent<Rigidbody>();
         public AudioSource audio => GetComponent<AudioSource>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 
         /// <summary>The object's own components first, then its descendants'.</summary>
