@@ -163,7 +163,7 @@ public class Menu22 : MonoBehaviour
 
 		 // The int cast truncates toward zero, so time 69.4 gives 69. Each cue fires once because
 		 // its flag is cleared on the frame it plays.
-		 seconds = (int)(time / 1);
+		 seconds = (int)time;
 
             // If music is off while a cue's second passes, that cue never plays later, because
             // seconds has already moved on.
