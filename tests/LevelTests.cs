@@ -9,7 +9,7 @@ public class LevelTests
     static int Loads(int level) => Regex.Matches(Game.Output, "scene " + level + " loaded").Count;
 
     [Fact]
-    public void L1_LevelStartSetsItsTargetAndSelectsTheCar()
+    public void LevelStartSetsItsTargetAndSelectsTheCar()
     {
         Game.Start(1, "clear", "true", "crashed", "true");
         CarMain1.score = 50;
@@ -31,7 +31,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L2_SteeringOptionsPickTiltOrTouch()
+    public void SteeringOptionsPickTiltOrTouch()
     {
         Game.Start(1, "showoption", "true");
         Game.Do("wait 0.1");
@@ -52,7 +52,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L3_TimeOutFreezesTheGameWithRestartAndMainMenu()
+    public void TimeOutFreezesTheGameWithRestartAndMainMenu()
     {
         Game.Start(1);
         Game.Do("wait 12.5");
@@ -82,7 +82,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L4_TouchButtonsDriveTheCar()
+    public void TouchButtonsDriveTheCar()
     {
         Game.Start(1);
         CarControl car = Game.Get<CarControl>("Sport Coupe");
@@ -104,7 +104,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L4_TiltSteersAndOnlyThePedalsAreTouched()
+    public void TiltSteersAndOnlyThePedalsAreTouched()
     {
         Game.Start(1, "tilt", "true");
         CarControl car = Game.Get<CarControl>("Sport Coupe");
@@ -163,7 +163,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L5_CheckpointAddsTimeAndScoreAndTheLastOneClears()
+    public void CheckpointAddsTimeAndScoreAndTheLastOneClears()
     {
         Game.Start(1);
         Game.Do("wait 0.02", "enter \"checkpoint 1\" metal");
@@ -203,7 +203,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L6_LevelClearUnlocksTheNextLevelAndNextPlaysIt()
+    public void LevelClearUnlocksTheNextLevelAndNextPlaysIt()
     {
         Game.Start(1);
         ClearLevelOne();
@@ -230,7 +230,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L7_HittingMetalShowsTheCrashScreen()
+    public void HittingMetalShowsTheCrashScreen()
     {
         Game.Start(1);
         Game.Do("hit " + Car + " payload", "wait 0.02");
@@ -248,7 +248,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L8_PauseResumeRestartAndMainMenu()
+    public void PauseResumeRestartAndMainMenu()
     {
         Game.Start(1);
         Game.Do("click 0.05 0.09");
@@ -267,7 +267,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L9_BonusAddsTimeAndTheCoinComesBack()
+    public void BonusAddsTimeAndTheCoinComesBack()
     {
         Game.Start(1);
         Game.Do("enter bonus " + Car);
@@ -295,7 +295,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L10_CarHotkeys()
+    public void CarHotkeys()
     {
         Game.Start(1);
         Game.Do("wait 0.02", "key E");
@@ -321,7 +321,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L10_CameraTelemetryAndHelpHotkeys()
+    public void CameraTelemetryAndHelpHotkeys()
     {
         Game.Start(1);
         CameraControl camera = Game.Get<CameraControl>("Main Camera");
@@ -357,7 +357,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L11_MusicOffMutesTheLevel()
+    public void MusicOffMutesTheLevel()
     {
         Game.Start(1, "MusicOn", "False");
         Game.Do("wait 0.02");
@@ -368,7 +368,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L12_FirstPlaceWinsAndMainMenuLoadsTheMenu()
+    public void FirstPlaceWinsAndMainMenuLoadsTheMenu()
     {
         Game.Start(1);
         Game.Do("wait 0.1", "enter finish " + Car);
@@ -379,7 +379,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void L12_LaterPlaceLosesAndRestartReloads()
+    public void LaterPlaceLosesAndRestartReloads()
     {
         Game.Start(1);
         Game.Do("wait 0.1", "enter finish AI1", "wait 0.02", "enter finish " + Car);

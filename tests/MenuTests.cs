@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
-    public void M1_StartUpRewritesTheSettings()
+    public void StartUpRewritesTheSettings()
     {
         Game.Start(0, "MusicOn", "off", "SoundOn", "False");
         Game.Do("wait 0.02");
@@ -15,7 +15,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M2_MusicCuesAt69And50And30Seconds()
+    public void MusicCuesAt69And50And30Seconds()
     {
         Game.Start(0);
         Game.Do("wait 0.1");
@@ -28,7 +28,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M2_NoCueWithMusicOff()
+    public void NoCueWithMusicOff()
     {
         Game.Start(0, "MusicOn", "False");
         Game.Do("wait 21");
@@ -36,7 +36,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M3_SettingsPanelTogglesMusicAndSound()
+    public void SettingsPanelTogglesMusicAndSound()
     {
         Game.Start(0);
         Game.Do("click 0.38 0.9", "wait 0.02");
@@ -58,7 +58,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M4_HelpClosesOnAnyKeyAndTheButtonsReturn()
+    public void HelpClosesOnAnyKeyAndTheButtonsReturn()
     {
         Game.Start(0);
         Game.Do("click 0.6 0.9", "wait 0.02");
@@ -73,7 +73,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M5_LevelOneAlwaysLoads()
+    public void LevelOneAlwaysLoads()
     {
         Game.Start(0);
         Game.Do("click 0.12 0.9", "wait 0.02");
@@ -84,7 +84,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M5_LockedLevelsDoNothingAndUnlockedOnesLoad()
+    public void LockedLevelsDoNothingAndUnlockedOnesLoad()
     {
         Game.Start(0, "level3_unlock_bool", "true");
         Game.Do("click 0.12 0.9", "wait 0.02");
@@ -102,7 +102,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M6_QuitDialog()
+    public void QuitDialog()
     {
         Game.Start(0);
         Game.Do("key Escape");
@@ -126,7 +126,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M7_MoreGamesOpensTheStorePage()
+    public void MoreGamesOpensTheStorePage()
     {
         Game.Start(0);
         Game.Do("click 0.82 0.9");

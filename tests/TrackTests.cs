@@ -7,7 +7,7 @@ public class TrackTests
     static AICarScript AI(string name) => Game.Get<AICarScript>(name);
 
     [Fact]
-    public void A1_AICarDrivesTowardItsWaypointUpToTopSpeed()
+    public void AICarDrivesTowardItsWaypointUpToTopSpeed()
     {
         Game.Start(1);
         AICarScript ai = AI("AI1");
@@ -56,7 +56,7 @@ public class TrackTests
     }
 
     [Fact]
-    public void A2_BrakeSectorBrakesAFastAICarUntilItLeaves()
+    public void BrakeSectorBrakesAFastAICarUntilItLeaves()
     {
         Game.Start(1);
         AICarScript ai = AI("AI1");
@@ -87,7 +87,7 @@ public class TrackTests
     }
 
     [Fact]
-    public void A3_AICarIsStoppedOnceItsLapCounts()
+    public void AICarIsStoppedOnceItsLapCounts()
     {
         Game.Start(1);
         AICarScript ai = AI("AI1");
@@ -102,7 +102,7 @@ public class TrackTests
     }
 
     [Fact]
-    public void A4_LapsCountPerCarAndThePositionFreezesWithThePlayersLap()
+    public void LapsCountPerCarAndThePositionFreezesWithThePlayersLap()
     {
         Game.Start(1);
         LapCounter.AI2Laps = 4;
@@ -121,7 +121,7 @@ public class TrackTests
     }
 
     [Fact]
-    public void A5_DetectorKeepsRightWhenBothAreSet()
+    public void DetectorKeepsRightWhenBothAreSet()
     {
         Game.Start(1);
         AICarDetector detector = Game.Get<AICarDetector>("detector");
@@ -135,7 +135,7 @@ public class TrackTests
     }
 
     [Fact]
-    public void T1_MoversMoveByFrameTime()
+    public void MoversMoveByFrameTime()
     {
         Game.Start(1);
         Game.Do("wait 1");
@@ -147,7 +147,7 @@ public class TrackTests
     }
 
     [Fact]
-    public void T2_ActivatorsShowTheirObjects()
+    public void ActivatorsShowTheirObjects()
     {
         Game.Start(1);
         Assert.False(Game.Find("gate object 1").activeSelf);
@@ -157,7 +157,7 @@ public class TrackTests
     }
 
     [Fact]
-    public void T3_DeactivatorsHideTheirObjects()
+    public void DeactivatorsHideTheirObjects()
     {
         Game.Start(1);
         Game.Do("enter pair metal", "enter ten metal");
