@@ -4,7 +4,7 @@ using System;
 
 /// <summary>
 /// The main menu, drawn on every OnGUI pass from flags. menu_bool shows the title screen,
-/// level_bool level select, SettingBool settings, HelpTextureBool help, Buttons_False the bottom
+/// level_bool level select, SettingBool settings, HelpTextureBool help, buttons_bool the bottom
 /// button row, and the static isQuit the quit dialog. Music and sound settings are stored in
 /// PlayerPrefs as the strings True and False.
 /// </summary>
@@ -77,7 +77,7 @@ public class Menu22 : MonoBehaviour
     public Texture title1;
     public Texture Logo_text;
     bool SettingBool;
-    bool Buttons_False = true;
+    bool buttons_bool = true;
     bool HelpTextureBool;
 
     Texture texTryMe;
@@ -259,7 +259,7 @@ public IEnumerator Load(){
             {
                 Time.timeScale = 1;
                 level_bool = false;
-                Buttons_False = true;
+                buttons_bool = true;
                 menu_bool = true;
             }
 
@@ -515,7 +515,7 @@ if (!isQuit)
           
 
 		
-			if (Buttons_False)
+			if (buttons_bool)
             {
 			
 									
@@ -523,7 +523,7 @@ if (!isQuit)
 				 	if (GUI.Button(new Rect(SW * 0.32f, SH * 0.875f, SW * 0.12f, SH * 0.06f), sett,mySkin.customStyles[2]))
 					{
                     SettingBool = true;
-                    Buttons_False = false;
+                    buttons_bool = false;
 
                     if (PlayerPrefs.GetString("SoundOn") == "True")
                     {
@@ -539,7 +539,7 @@ if (!isQuit)
 		        if (GUI.Button(new Rect(SW * 0.56f, SH * 0.875f, SW * 0.08f, SH * 0.06f), helpBtn, mySkin.customStyles[5]))
                 {
                     HelpTextureBool = true;
-                    Buttons_False = false;
+                    buttons_bool = false;
 		        }
 
 
@@ -550,7 +550,7 @@ if (!isQuit)
 
                     Time.timeScale = 1;                                  
                     menu_bool = false;
-                    Buttons_False = false;
+                    buttons_bool = false;
 
                     level_bool = true;
 
@@ -622,7 +622,7 @@ if (!isQuit)
                 {
 
                     SettingBool = false;
-                    Buttons_False = true;
+                    buttons_bool = true;
                     Time.timeScale = 1;
                     print("Press ho raha haiiiiiiiiiiii");
                     if (PlayerPrefs.GetString("SoundOn") == "True")
@@ -672,7 +672,7 @@ if (!isQuit)
 	/// </summary>
 	public void Button_true()
 	{
-		Buttons_False = true;
+		buttons_bool = true;
 	}
 
 
